@@ -157,9 +157,31 @@ public class ProcessingUI : MonoBehaviour
 
 
 
+    private string shownStatus;
+
     void Start()
     {
         createNewData = GetComponent<CreateNewData>();
+    }
+
+    /// <summary>
+    /// Shows a change of stage once a frame: the stage's own panel on, the others off, then every
+    /// status and section. While paused the overlay stays as it was until PauseOpenClose.
+    /// </summary>
+    void LateUpdate()
+    {
+        StatusData _statusData = createNewData.GetStatusData();
+        string _nowStatus = _statusData.GetNowStatus();
+        if (_nowStatus != shownStatus && !_statusData.GetPauseOn())
+        {
+            _statusData.SetPanelStreamerTeamOnJoiningOn(_nowStatus == "streamerTeamJoining");
+            _statusData.SetPanelInputLobbyIDOn(_nowStatus == "lobbyIDInputting");
+            _statusData.SetPanelReservedViewersOnJoiningOn(_nowStatus == "reservedViewersJoining");
+            _statusData.SetPanelLobbyIDMaskTargetOn(_nowStatus == "layout");
+            ReflectAllStatus();
+            ReflectAllSection();
+            shownStatus = _nowStatus;
+        }
     }
 
     /// <summary>
@@ -1023,10 +1045,9 @@ public class ProcessingUI : MonoBehaviour
 
     public void ReflectLobbyIDText()
     {
-        string _noNoteText = createNewData.GetStatusData().GetLobbyID().ToString();
+        string _noNoteText = createNewData.GetStatusData().GetLobbyID().ToString("D8");
         // The ID is shown as two groups of four digits, for example 12345678 becomes "1234 5678".
-        // The stored number must have at least eight digits or Substring throws, and digits after
-        // the eighth are not shown.
+        // Leading zeros are kept, so 1234567 shows as "0123 4567".
         string _upperText = _noNoteText.Substring(0, 4);
         string _lowerText = _noNoteText.Substring(4, 4);
         lobbyIDText.text = _upperText + " " + _lowerText;
@@ -1157,8 +1178,8 @@ public class ProcessingUI : MonoBehaviour
 
     public void Test()
     {
-        // The split only matches CRLF line endings; text with bare LF stays as one line.
-        string[] _splitLine = {"\r\n"};
+        // The split matches CRLF and bare LF line endings.
+        string[] _splitLine = {"\r\n", "\n"};
         string[] _splitWord = {"\""};
         // Both texts are split the same way so that line and part indexes match between default
         // and saved data.
@@ -1184,7 +1205,7 @@ public class ProcessingUI : MonoBehaviour
 
 
 
-        // Merges saved values into the default layout. Lines are split on CRLF and then on double
+        // Merges saved values into the default layout. Lines are split on CRLF or LF and then on double
         // quotes, so part 1 of a line is its key and part 3 is its value. The first and last lines
         // of both texts are skipped, and every other line must split into at least four parts or
         // the indexing throws. For a key found in both, the saved value replaces the default; keys

@@ -2,6 +2,7 @@ using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using System.Windows.Forms;
+using Application = UnityEngine.Application;
 
 /// <summary>
 /// Imports and exports settings through Windows Forms file dialogs that open in the application's
