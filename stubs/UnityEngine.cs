@@ -30,20 +30,12 @@ namespace UnityEngine
 
         public Transform transform
         {
-            get { return GetComponent<Transform>() ?? AddComponent<Transform>(); }
+            get { return GetComponent<Transform>() ?? (Transform)AddComponent(typeof(Transform)); }
         }
 
         public void SetActive(bool value)
         {
             activeSelf = value;
-        }
-
-        public T AddComponent<T>() where T : Component, new()
-        {
-            T component = new T();
-            component.gameObject = this;
-            components.Add(component);
-            return component;
         }
 
         public Component AddComponent(Type type)

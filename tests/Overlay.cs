@@ -29,18 +29,15 @@ public class Overlay
     public void Start()
     {
         scene = Scene.Build();
-        scene.Changes();
         Run("wait 0");
     }
 
-    public string Run(params string[] lines)
+    public void Run(params string[] lines)
     {
-        string output = "";
         foreach (string line in lines)
         {
-            output += scene.Run(line);
+            scene.Run(line);
         }
-        return output;
     }
 
     public string Stage
