@@ -806,6 +806,8 @@ public class ProcessingUI : MonoBehaviour
         // scene.
         createNewData.GetStatusData().SetOptionPanelOn(_saveData.GetOptionPanelOnLaunching());
 
+        ReverseLobbyIdMask();
+        ReflectLobbyIdMask();
         ReverseLobbyIdInputMask();
         ReflectLobbyIdInputMask();
         ReverseTransitionDisplay();
@@ -826,6 +828,9 @@ public class ProcessingUI : MonoBehaviour
         ReflectSection01Text();
         ReflectSection02Text();
         ReflectSection03Text();
+        ReflectSection01Slider();
+        ReflectSection02Slider();
+        ReflectSection03Slider();
 
         createNewData.GetStatusData().SetDmvd00Flag(false);
         createNewData.GetStatusData().SetDmvdTextChangedFlag(false);

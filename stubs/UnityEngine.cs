@@ -115,11 +115,6 @@ namespace UnityEngine
         public void StartCoroutine(string methodName)
         {
             MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (method == null)
-            {
-                Debug.Log("Coroutine '" + methodName + "' couldn't be started!");
-                return;
-            }
             Step(new Routine { steps = (IEnumerator)method.Invoke(this, null) });
         }
 
@@ -291,12 +286,12 @@ namespace UnityEngine
 
         public float this[int index]
         {
-            get { return index == 0 ? x : index == 1 ? y : throw new IndexOutOfRangeException("Invalid Vector2 index!"); }
+            get { return index == 0 ? x : index == 1 ? y : throw new IndexOutOfRangeException(); }
             set
             {
                 if (index == 0) x = value;
                 else if (index == 1) y = value;
-                else throw new IndexOutOfRangeException("Invalid Vector2 index!");
+                else throw new IndexOutOfRangeException();
             }
         }
 
@@ -326,13 +321,13 @@ namespace UnityEngine
 
         public float this[int index]
         {
-            get { return index == 0 ? x : index == 1 ? y : index == 2 ? z : throw new IndexOutOfRangeException("Invalid Vector3 index!"); }
+            get { return index == 0 ? x : index == 1 ? y : index == 2 ? z : throw new IndexOutOfRangeException(); }
             set
             {
                 if (index == 0) x = value;
                 else if (index == 1) y = value;
                 else if (index == 2) z = value;
-                else throw new IndexOutOfRangeException("Invalid Vector3 index!");
+                else throw new IndexOutOfRangeException();
             }
         }
 

@@ -12,6 +12,8 @@ public class StartTests
         Assert.True(overlay.Shown("optionObject"));
         Assert.Equal(new SaveData().GetDefaultData(), overlay.Saved.GetNormalData());
         Assert.Equal("本日初参加の人\n待機中", overlay.Text("section01Tmp"));
+        Assert.Equal("60秒 30秒 30秒", overlay.Text("textSection01Slider") + " " + overlay.Text("textSection02Slider") + " " + overlay.Text("textSection03Slider"));
+        Assert.True(overlay.scene.Get<UnityEngine.UI.Toggle>("toggleLobbyIdMask").isOn);
     }
 
     [Fact]
@@ -37,13 +39,17 @@ public class StartTests
     {
         Overlay overlay = new Overlay();
         overlay.Run("set toggleStreamerTeamJoiningTime False", "call ProcessingUI.SetStreamerTeamJoiningTime",
-            "set lobbyIDMaskParentImage -100, 20.5, 0", "call RightClickMenu.ListViewButton07");
+            "set lobbyIDMaskParentImage -100, 20.5, 0", "set sliderSection02Slider 4.5", "call OptionControll.ReflectSection02Slider",
+            "set toggleLobbyIdMask False", "call OptionControll.LobbyIDMaskOpenClose", "call RightClickMenu.ListViewButton07");
         Assert.True(Application.quitRequested);
         Assert.Contains("\"lobbyIDMaskPos\": \"(-100.0, 20.5, 0.0)\"", PlayerPrefs.GetString("PlayerData"));
 
         overlay.Start();
         Assert.False(overlay.Saved.GetStreamerTeamJoiningTime());
         Assert.Equal(new Vector3(-100f, 20.5f, 0f), overlay.scene.Get<RectTransform>("lobbyIDMaskParentImage").localPosition);
+        Assert.Equal("45秒", overlay.Text("textSection02Slider"));
+        Assert.False(overlay.Shown("lobbyIdMaskParentObject"));
+        Assert.False(overlay.scene.Get<UnityEngine.UI.Toggle>("toggleLobbyIdMask").isOn);
     }
 
     [Fact]
@@ -55,11 +61,12 @@ public class StartTests
         string file = Path.Combine(overlay.folder, "mySettings.cfg");
         Assert.Equal(overlay.Saved.GetNormalData(), File.ReadAllText(file));
 
-        File.WriteAllText(file, File.ReadAllText(file).Replace("\"lobbyIdInputMask\": \"False\"", "\"lobbyIdInputMask\": \"True\""));
+        File.WriteAllText(file, File.ReadAllText(file).Replace("\"lobbyIdInputMask\": \"False\"", "\"lobbyIdInputMask\": \"True\"").Replace("\"section03Slider\": \"3\"", "\"section03Slider\": \"0\""));
         overlay.Run("set inputfieldSection01Text 別の名前", "call OptionControll.ReflectSection01Text");
         overlay.RunAcceptingDialog("call SaveLoadFile.ImportSetting");
         Assert.Equal("初見さん", overlay.Saved.GetSection01Text());
         Assert.True(overlay.scene.Get<UnityEngine.UI.Toggle>("toggleLobbyIdInputMask").isOn);
+        Assert.Equal("使わない", overlay.Text("textSection03Slider"));
         Assert.Equal(UnityEngine.UI.InputField.ContentType.Password, overlay.scene.Get<UnityEngine.UI.InputField>("inputLobbyIDInputField").contentType);
     }
 
