@@ -80,16 +80,31 @@ public class CreateNewData : MonoBehaviour
     }
 
     /// <summary>
-    /// Keys and values of the lines that read "key": "value", with LF or CRLF line endings.
+    /// Keys and values of the lines that read "key": "value", with LF or CRLF line endings. A value's
+    /// escapes are read back.
     /// </summary>
     private static Dictionary<string, string> ReadLines(string text)
     {
         Dictionary<string, string> values = new Dictionary<string, string>();
         foreach (Match match in Regex.Matches(text, "^\\s*\"([^\"]*)\": \"(.*)\",?\\r?$", RegexOptions.Multiline))
         {
-            values[match.Groups[1].Value] = match.Groups[2].Value;
+            values[match.Groups[1].Value] = Regex.Replace(match.Groups[2].Value, "\\\\(.)", Unescape);
         }
         return values;
+    }
+
+    /// <summary>
+    /// The character that SaveData.GetNormalData escaped with a backslash.
+    /// </summary>
+    private static string Unescape(Match match)
+    {
+        switch (match.Groups[1].Value)
+        {
+            case "t": return "\t";
+            case "r": return "\r";
+            case "n": return "\n";
+            default: return match.Groups[1].Value;
+        }
     }
 
     /// <summary>

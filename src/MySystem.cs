@@ -242,8 +242,9 @@ public class MySystem : MonoBehaviour
                             break;
                     }
                     // Cleared after acting so that a third click starts a new pair. The coroutine
-                    // still running from the first click will set it false again later, which has
-                    // no effect.
+                    // still running from the first click is stopped, so that it can't close the
+                    // next pair's window early.
+                    StopCoroutine("DoubleClickCorou");
                     clickedOnce = false;
                 }
                 else
@@ -258,10 +259,11 @@ public class MySystem : MonoBehaviour
             }
         }
         //カーソルUP
-        else if (Input.GetKeyDown(KeyCode.UpArrow))
+        else if (Input.GetKeyDown(KeyCode.UpArrow) && !createNewData.GetStatusData().GetOptionPanelOn() && !createNewData.GetStatusData().GetRightClickMenuOn())
         {
             // The Up arrow uses the same forward table as a double click, including the pause
-            // toggle in the default case.
+            // toggle in the default case, and like it counts only while the option panel and
+            // right-click menu are closed.
             switch (createNewData.GetStatusData().GetNowStatus())
             {
                 case "layout":

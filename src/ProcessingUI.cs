@@ -904,7 +904,7 @@ public class ProcessingUI : MonoBehaviour
     public void SetAboutApplicationMenuObject()
     {
         createNewData = GetComponent<CreateNewData>();
-        createNewData.GetStatusData().SetRightClickMenuOn(aboutApplicationMenuObject.activeSelf);
+        createNewData.GetStatusData().SetAboutApplicationMenuOn(aboutApplicationMenuObject.activeSelf);
     }
 
     public void ReflectAboutApplicationMenuObject()
@@ -1042,9 +1042,10 @@ public class ProcessingUI : MonoBehaviour
 
     public void SetLobbyIDText()
     {
-        string _noNoteText = lobbyIDText.text;
-        // int.Parse throws FormatException unless the label text is a plain integer, and throws
-        // OverflowException above int.MaxValue.
+        string _noNoteText = lobbyIDText.text.Replace(" ", "");
+        // The space that ReflectLobbyIDText puts between the two groups is taken out first. int.Parse
+        // throws FormatException unless the rest is a plain integer, and throws OverflowException
+        // above int.MaxValue.
         createNewData.GetStatusData().SetLobbyID(int.Parse(_noNoteText));
     }
 

@@ -275,7 +275,7 @@ public class SaveData
     /// Hand-built JSON in which every value, bools and numbers included, is a quoted string.
     /// bool.ToString writes "True" or "False", and Color.ToString writes "RGBA(r, g, b, a)" with
     /// three decimals. These are the same forms GetDefaultData uses, so keep the keys of the two in
-    /// step.
+    /// step. The texts are escaped as JSON strings.
     /// </summary>
     public string GetNormalData()
     {
@@ -288,22 +288,31 @@ public class SaveData
 	""transitionDisplay"": """+ transitionDisplay.ToString() + @""",
 	""messageForViewersDisplay"": """+ messageForViewersDisplay.ToString() + @""",
 	""messageForViewersDisplaySelect"": """+ messageForViewersDisplaySelect.ToString() + @""",
-	""messageForViewersDisplayText"": """+ messageForViewersDisplayText + @""",
-	""messageForViewersDisplayUIText"": """+ messageForViewersDisplayUIText + @""",
+	""messageForViewersDisplayText"": """+ Escape(messageForViewersDisplayText) + @""",
+	""messageForViewersDisplayUIText"": """+ Escape(messageForViewersDisplayUIText) + @""",
 	""streamerTeamJoiningTime"": """+ streamerTeamJoiningTime.ToString() + @""",
 	""reservedViewersJoiningTime"": """+ reservedViewersJoiningTime.ToString() + @""",
-	""section00Text"": """+ section00Text + @""",
+	""section00Text"": """+ Escape(section00Text) + @""",
 	""section00Slider"": """+ section00Slider.ToString() + @""",
 	""section00ImageColor"": """+ section00ImageColor.ToString() + @""",
-	""section01Text"": """+ section01Text + @""",
+	""section01Text"": """+ Escape(section01Text) + @""",
 	""section01Slider"": """+ section01Slider.ToString() + @""",
-	""section02Text"": """+ section02Text + @""",
+	""section02Text"": """+ Escape(section02Text) + @""",
 	""section02Slider"": """+ section02Slider.ToString() + @""",
-	""section03Text"": """+ section03Text + @""",
+	""section03Text"": """+ Escape(section03Text) + @""",
 	""section03Slider"": """+ section03Slider.ToString() + @""",
 	""lobbyIDMaskPos"": """+ lobbyIDMaskPos + @""",
 	""lobbyIDMaskSize"": """+ lobbyIDMaskSize + @"""
 }";
+    }
+
+    /// <summary>
+    /// A text as it stands between the quotes of a JSON string: backslash, double quote, tab and
+    /// line breaks escaped. CreateNewData.SetSaveData reads it back.
+    /// </summary>
+    private static string Escape(string text)
+    {
+        return text.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\t", "\\t").Replace("\r", "\\r").Replace("\n", "\\n");
     }
 
     /// <summary>

@@ -30,7 +30,7 @@ public class SaveLoadFile : MonoBehaviour
         ofd.FileName = "mySettings.cfg";
         ofd.InitialDirectory = Application.dataPath;
         ofd.Filter = "cfg(*.cfg)|*.cfg|All files(*.*)|*.*";
-        ofd.CheckFileExists = false;
+        ofd.CheckFileExists = true;
         if (ofd.ShowDialog() == DialogResult.OK)
         {
             //OKボタンがクリックされたとき、

@@ -105,6 +105,8 @@ namespace UnityEngine
         {
             public IEnumerator steps;
             public float waitLeft;
+            public MonoBehaviour owner;
+            public string methodName;
         }
 
         private static readonly List<Routine> routines = new List<Routine>();
@@ -115,7 +117,15 @@ namespace UnityEngine
         public void StartCoroutine(string methodName)
         {
             MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Step(new Routine { steps = (IEnumerator)method.Invoke(this, null) });
+            Step(new Routine { steps = (IEnumerator)method.Invoke(this, null), owner = this, methodName = methodName });
+        }
+
+        /// <summary>
+        /// Ends the coroutines that StartCoroutine started on this script with that method name.
+        /// </summary>
+        public void StopCoroutine(string methodName)
+        {
+            routines.RemoveAll(routine => routine.owner == this && routine.methodName == methodName);
         }
 
         /// <summary>

@@ -30,7 +30,9 @@ public class PanelTests
     public void EscapeClosesTheAboutScreenThenTheMenuThenTogglesOptions()
     {
         Overlay overlay = new Overlay();
-        overlay.Run("call OptionControll.Close", "rightclick", "call AboutApplicationControll.Open");
+        overlay.Run("call OptionControll.Close", "call AboutApplicationControll.Open", "call ProcessingUI.SetAboutApplicationMenuObject", "call ProcessingUI.ReflectRightClickMenuObject");
+        Assert.False(overlay.Shown("rightClickMenuObject"));
+        overlay.Run("key Escape", "rightclick", "call AboutApplicationControll.Open");
         Assert.True(overlay.Shown("aboutApplicationMenuObject"));
         overlay.Run("key Escape");
         Assert.False(overlay.Shown("aboutApplicationMenuObject"));

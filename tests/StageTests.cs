@@ -22,7 +22,9 @@ public class StageTests
     public void SteppingForwardShowsEachStage()
     {
         Overlay overlay = new Overlay();
-        overlay.Run("call OptionControll.Close", "key UpArrow", "key RightArrow");
+        overlay.Run("key UpArrow", "call OptionControll.Close", "rightclick", "key UpArrow", "rightclick");
+        Assert.Equal("home", overlay.Stage);
+        overlay.Run("key UpArrow", "key RightArrow");
         Assert.Equal("lobbyIDInputting", overlay.Stage);
         Assert.True(overlay.Shown("panelInputLobbyIDObject"));
         Assert.False(overlay.Shown("panelStreamerTeamOnJoiningObject"));
@@ -109,6 +111,8 @@ public class StageTests
 
         overlay.Run("call LobbyControll.inputLobbyIDEndEdit");
         Assert.Equal("0123 4567", overlay.Text("lobbyIDText"));
+        overlay.Run("call ProcessingUI.SetLobbyIDText");
+        Assert.Equal(1234567, overlay.scene.Data.GetStatusData().GetLobbyID());
         Assert.Equal("reservedViewersJoining", overlay.Stage);
         Assert.False(overlay.Shown("panelInputLobbyIDObject"));
     }

@@ -1,4 +1,7 @@
 using System.IO;
+using System.Runtime.Serialization.Json;
+using System.Xml;
+using System.Xml.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -56,15 +59,19 @@ public class StartTests
     public void ExportedSettingsImportBack()
     {
         Overlay overlay = new Overlay();
-        overlay.Run("set inputfieldSection01Text 初見さん", "call OptionControll.ReflectSection01Text");
+        overlay.scene.Get<UnityEngine.UI.InputField>("inputfieldMessageForViewersDisplayText").text = "1行目\n2行目";
+        overlay.Run("set inputfieldSection01Text 初見さん \"A\" C:\\", "call OptionControll.ReflectSection01Text", "call ProcessingUI.SetMessageForViewersDisplayText");
         overlay.RunAcceptingDialog("call SaveLoadFile.ExportSetting");
         string file = Path.Combine(overlay.folder, "mySettings.cfg");
         Assert.Equal(overlay.Saved.GetNormalData(), File.ReadAllText(file));
+        XElement json = XElement.Load(JsonReaderWriterFactory.CreateJsonReader(File.ReadAllBytes(file), XmlDictionaryReaderQuotas.Max));
+        Assert.Equal("初見さん \"A\" C:\\", json.Element("section01Text").Value);
 
         File.WriteAllText(file, File.ReadAllText(file).Replace("\"lobbyIdInputMask\": \"False\"", "\"lobbyIdInputMask\": \"True\"").Replace("\"section03Slider\": \"3\"", "\"section03Slider\": \"0\""));
         overlay.Run("set inputfieldSection01Text 別の名前", "call OptionControll.ReflectSection01Text");
         overlay.RunAcceptingDialog("call SaveLoadFile.ImportSetting");
-        Assert.Equal("初見さん", overlay.Saved.GetSection01Text());
+        Assert.Equal("初見さん \"A\" C:\\", overlay.Saved.GetSection01Text());
+        Assert.Equal("1行目\n2行目", overlay.Saved.GetMessageForViewersDisplayText());
         Assert.True(overlay.scene.Get<UnityEngine.UI.Toggle>("toggleLobbyIdInputMask").isOn);
         Assert.Equal("使わない", overlay.Text("textSection03Slider"));
         Assert.Equal(UnityEngine.UI.InputField.ContentType.Password, overlay.scene.Get<UnityEngine.UI.InputField>("inputLobbyIDInputField").contentType);
