@@ -557,7 +557,7 @@ public class ProcessingUI : MonoBehaviour
         SaveData _saveData = createNewData.GetSaveData();
         // The slider is in tens of seconds: 3 shows as 30 seconds, and 0 shows the unused label
         // instead.
-        float _sectionTime = (createNewData.GetSaveData().GetSection01Slider())*10f;
+        float _sectionTime = _saveData.GetSection01Slider()*10f;
         if (_sectionTime == 0)
         {
             textSection01Slider.text = $"使わない";
@@ -571,10 +571,7 @@ public class ProcessingUI : MonoBehaviour
     public void ReflectSection02Slider()
     {
         SaveData _saveData = createNewData.GetSaveData();
-        float _sectionTime = (createNewData.GetSaveData().GetSection01Slider())*10f;
-        // This second read replaces the first one, so the label always reflects the section 02
-        // slider.
-        _sectionTime = (createNewData.GetSaveData().GetSection02Slider())*10f;
+        float _sectionTime = _saveData.GetSection02Slider()*10f;
         if (_sectionTime == 0)
         {
             textSection02Slider.text = $"使わない";
@@ -588,7 +585,7 @@ public class ProcessingUI : MonoBehaviour
     public void ReflectSection03Slider()
     {
         SaveData _saveData = createNewData.GetSaveData();
-        float _sectionTime = (createNewData.GetSaveData().GetSection03Slider())*10f;
+        float _sectionTime = _saveData.GetSection03Slider()*10f;
         if (_sectionTime == 0)
         {
             textSection03Slider.text = $"使わない";
@@ -626,7 +623,7 @@ public class ProcessingUI : MonoBehaviour
         string _nowStatus = createNewData.GetStatusData().GetNowStatus();
         // A slider of 0 means the section is unused. It shows a dash and, in
         // ReflectSection01Cover, stays covered whatever the current status.
-        if (createNewData.GetSaveData().GetSection01Slider() == 0)
+        if (_saveData.GetSection01Slider() == 0)
         {
             section01Tmp.text = $"―";
         }
@@ -644,7 +641,7 @@ public class ProcessingUI : MonoBehaviour
     {
         SaveData _saveData = createNewData.GetSaveData();
         string _nowStatus = createNewData.GetStatusData().GetNowStatus();
-        if (createNewData.GetSaveData().GetSection02Slider() == 0)
+        if (_saveData.GetSection02Slider() == 0)
         {
             section02Tmp.text = $"―";
         }
@@ -662,7 +659,7 @@ public class ProcessingUI : MonoBehaviour
     {
         SaveData _saveData = createNewData.GetSaveData();
         string _nowStatus = createNewData.GetStatusData().GetNowStatus();
-        if (createNewData.GetSaveData().GetSection03Slider() == 0)
+        if (_saveData.GetSection03Slider() == 0)
         {
             section03Tmp.text = $"―";
         }
@@ -748,7 +745,7 @@ public class ProcessingUI : MonoBehaviour
         ReflectSection00Text();
         ReflectSection00Image();
         
-        string _nowStatus = createNewData.GetStatusData().GetNowStatus();
+        string _nowStatus = _statusData.GetNowStatus();
         // Each x position, -405, 0 and 405, puts the marker over the column for section 01, 02 or
         // 03. Any other status hides the marker.
         switch(_nowStatus)
@@ -883,7 +880,7 @@ public class ProcessingUI : MonoBehaviour
     {
         createNewData = GetComponent<CreateNewData>();
         StatusData _statusData = createNewData.GetStatusData();
-        optionObject.SetActive(createNewData.GetStatusData().GetOptionPanelOn());
+        optionObject.SetActive(_statusData.GetOptionPanelOn());
     }
 
 
