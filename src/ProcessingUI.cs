@@ -1039,20 +1039,20 @@ public class ProcessingUI : MonoBehaviour
 
     public void SetLobbyIDText()
     {
-        string _noNoteText = lobbyIDText.text.Replace(" ", "");
+        string _lobbyIDDigits = lobbyIDText.text.Replace(" ", "");
         // The space that ReflectLobbyIDText puts between the two groups is taken out first. int.Parse
         // throws FormatException unless the rest is a plain integer, and throws OverflowException
         // above int.MaxValue.
-        createNewData.GetStatusData().SetLobbyID(int.Parse(_noNoteText));
+        createNewData.GetStatusData().SetLobbyID(int.Parse(_lobbyIDDigits));
     }
 
     public void ReflectLobbyIDText()
     {
-        string _noNoteText = createNewData.GetStatusData().GetLobbyID().ToString("D8");
+        string _lobbyIDDigits = createNewData.GetStatusData().GetLobbyID().ToString("D8");
         // The ID is shown as two groups of four digits, for example 12345678 becomes "1234 5678".
         // Leading zeros are kept, so 1234567 shows as "0123 4567".
-        string _upperText = _noNoteText.Substring(0, 4);
-        string _lowerText = _noNoteText.Substring(4, 4);
+        string _upperText = _lobbyIDDigits.Substring(0, 4);
+        string _lowerText = _lobbyIDDigits.Substring(4, 4);
         lobbyIDText.text = _upperText + " " + _lowerText;
     }
 
