@@ -61,15 +61,15 @@ public class SaveLoadFile : MonoBehaviour
         sfd.RestoreDirectory = true;
         sfd.CheckPathExists = false;
 
-        if (sfd.ShowDialog() == DialogResult.OK)//②
+        if (sfd.ShowDialog() == DialogResult.OK)
         {
-            System.IO.Stream strm = sfd.OpenFile();//③
-            if (strm != null)//④
+            System.IO.Stream strm = sfd.OpenFile();
+            if (strm != null)
             {
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(strm);//⑤
-                sw.Write(createNewData.GetSaveData().GetNormalData());//⑥
-                sw.Close();//⑦
-                strm.Close();//⑧
+                System.IO.StreamWriter sw = new System.IO.StreamWriter(strm);
+                sw.Write(createNewData.GetSaveData().GetNormalData());
+                sw.Close();
+                strm.Close();
             }
         }
     }
